@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+// Plays the engine's and the battle's part: stands the roles, casts the skills and runs frames until each is gone.
+public static class Example
+{
+	public static List<Role> Stand (List<Vector3> poslist)
+	{
+		List<Role> roles = new List<Role>();
+		for (int i = 0; i < 9; i++)
+		{
+			Role role = new GameObject("Role" + (i + 1)).AddComponent<Role>();
+			role.standindex = i + 1;
+			role.positionC = (BattleColumn)(i / 3);
+			role.attribute.hp = 1000;
+			role.transform.position = poslist[i];
+			roles.Add(role);
+		}
+		return roles;
+	}
+
+	public static T Cast<T> (Role attacker, List<Role> targets, RoleType type) where T : CustomSkill, new()
+	{
+		GameObject go = new GameObject(typeof(T).Name);
+		for (int team = 1; typeof(T) == typeof(PigCrash) && team <= 2; team++)
+		{
+			Transform t = new GameObject(team.ToString()).transform;
+			t.parent = go.transform;
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject pig = new GameObject("pig");
+				pig.AddComponent<MeshRenderer>();
+				pig.transform.parent = t;
+				pig.transform.localPosition = new Vector3(-10 - team * 2, 3 - team - i * 2, 0);
+			}
+		}
+		T skill = go.AddComponent<T>();
+		skill.targetlist = targets;
+		skill.attacker = attacker;
+		skill.type = type;
+		skill.att = 50;
+		skill.crital = 20;
+		skill.critaldmgper = 50;
+		skill.finaldmgper = 10;
+		skill.hitfix = "hylm/fx/hit";
+		return skill;
+	}
+
+	public static int Run (Object obj)
+	{
+		int frames = 0;
+		for (; obj != null; frames++)
+		{
+			Engine.Step(0.02f);
+		}
+		return frames;
+	}
+
+	static void Report (string skill, int frames, Role attacker, List<Role> targets)
+	{
+		string hp = "";
+		targets.ForEach(r => hp += " " + r.standindex + ":" + r.attribute.hp);
+		Debug.Log(skill + " gone after " + frames + " frames; target hp" + hp + "; attacker dps " + attacker.attribute.dps);
+	}
+
+	static void Main ()
+	{
+		List<Role> heroes = Stand(BattleManager.GetInstance().heroposlist);
+		List<Role> monsters = Stand(BattleManager.GetInstance().monsterposlist);
+		Report("Tornado", Run(Cast<Tornado>(heroes[0], monsters, RoleType.HERO)), heroes[0], monsters);
+		Report("WindWheel", Run(Cast<WindWheel>(heroes[1], monsters, RoleType.HERO)), heroes[1], monsters);
+		Report("Hero PigCrash", Run(Cast<PigCrash>(heroes[2], monsters, RoleType.HERO)), heroes[2], monsters);
+		Report("Monster PigCrash", Run(Cast<PigCrash>(monsters[0], heroes, RoleType.MONSTER)), monsters[0], heroes);
+
+		WaitShow waitshow = new GameObject("WaitShow").AddComponent<WaitShow>();
+		for (int i = 1; i <= 2; i++)
+		{
+			GameObject go = new GameObject("Show" + i);
+			go.SetActive(false);
+			waitshow.showlist.Add(go);
+			waitshow.waittimelist.Add(0.5f * i);
+		}
+		float begin = Time.time;
+		for (int shown = 0; shown < 2; Engine.Step(0.02f))
+		{
+			if (waitshow.showlist[shown].activeSelf)
+			{
+				Debug.Log(waitshow.showlist[shown].name + " shows after " + (Time.time - begin).ToString("0.00") + " s");
+				shown++;
+			}
+		}
+	}
+}
