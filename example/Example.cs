@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using FairyGUI;
 
 // Plays the engine's and the battle's part: stands the roles, casts the skills and runs frames until each is gone.
 public static class Example
@@ -56,6 +57,21 @@ public static class Example
 		return frames;
 	}
 
+	public static int Banner (UseSkillPanel panel, bool ishero, string icon, string skillname)
+	{
+		panel.Refresh(icon, ishero, skillname);
+		GComponent g = panel.gcom;
+		Debug.Log("banner: group1 " + g.GetChild("group1").visible + ", group2 " + g.GetChild("group2").visible
+			+ ", icon " + g.GetChild(ishero ? "hero" : "monster").asLoader.icon + ", name " + g.GetChild(ishero ? "name1" : "name2").text);
+		int frames = 0;
+		for (; g.visible; frames++)
+		{
+			Engine.Step(0.02f);
+		}
+		Debug.Log("banner hidden after " + frames + " frames");
+		return frames;
+	}
+
 	static void Report (string skill, int frames, Role attacker, List<Role> targets)
 	{
 		string hp = "";
@@ -71,6 +87,11 @@ public static class Example
 		Report("WindWheel", Run(Cast<WindWheel>(heroes[1], monsters, RoleType.HERO)), heroes[1], monsters);
 		Report("Hero PigCrash", Run(Cast<PigCrash>(heroes[2], monsters, RoleType.HERO)), heroes[2], monsters);
 		Report("Monster PigCrash", Run(Cast<PigCrash>(monsters[0], heroes, RoleType.MONSTER)), monsters[0], heroes);
+
+		UseSkillPanel panel = new UseSkillPanel();
+		panel.Init(UIPackage.CreateObject("Main", "UseSkillPanel").asCom);
+		Banner(panel, true, "skill_tornado", "Tornado");
+		Banner(panel, false, "skill_pigcrash", "PigCrash");
 
 		WaitShow waitshow = new GameObject("WaitShow").AddComponent<WaitShow>();
 		for (int i = 1; i <= 2; i++)
