@@ -110,5 +110,19 @@ public static class Example
 				shown++;
 			}
 		}
+
+		// No game server runs here: the login state is set as its login would fill it.
+		NetManager.logintype = LoginType.Account;
+		NetManager.loginAge = 12;
+		NetManager.payMoneyOfMonth = 19000;
+		NetManager.character.Id = 10001;
+		NetManager.Account = "player";
+		GSDKpay pay = GSDKpay.GetInstance();
+		pay.Init();
+		pay.myPayPropList.ForEach(p => Debug.Log("shop: " + p.id + " " + p.Name + " " + p.price + " fen, " + p.ExchangePrice + " " + p.ExchangeName));
+		pay.CallPay(3, null);
+		Debug.Log("notice: " + NoticePanel.GetInstance().gcom.GetChild("msg").text);
+		pay.CallPay(1, null);
+		Debug.Log("diamonds after the SDK answered unpaid: " + GameManager.GetInstance().savedata.diamond);
 	}
 }

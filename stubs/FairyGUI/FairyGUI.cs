@@ -9,6 +9,7 @@ using UnityEngine;
 namespace FairyGUI
 {
 	public delegate void PlayCompleteCallback ();
+	public delegate void EventCallback0 ();
 
 	public class GObject
 	{
@@ -18,6 +19,7 @@ namespace FairyGUI
 		public GLoader asLoader => this as GLoader;
 		public GGraph asGraph => this as GGraph;
 		public GComponent asCom => this as GComponent;
+		public GButton asButton => this as GButton;
 	}
 
 	public class GLoader : GObject
@@ -59,6 +61,26 @@ namespace FairyGUI
 
 		public GObject GetChild (string name) => children.Find(c => c.name == name);
 		public Transition GetTransition (string name) => transitions.Find(t => t.name == name);
+	}
+
+	public class GButton : GComponent
+	{
+		public EventListener onClick = new EventListener();
+	}
+
+	public class EventListener
+	{
+		EventCallback0 callbacks;
+
+		public void Add (EventCallback0 callback)
+		{
+			callbacks += callback;
+		}
+
+		public void Call ()
+		{
+			callbacks?.Invoke();
+		}
 	}
 
 	public class Transition
@@ -105,7 +127,7 @@ namespace FairyGUI
 					com.transitions.Add(new Transition { name = (string)e.Attribute("name"), duration = (float)e.Attribute("duration") });
 					continue;
 				}
-				GObject obj = e.Name == "loader" ? new GLoader() : e.Name == "graph" ? new GGraph() : new GObject();
+				GObject obj = e.Name == "loader" ? new GLoader() : e.Name == "graph" ? new GGraph() : e.Name == "button" ? new GButton() : new GObject();
 				obj.name = (string)e.Attribute("name");
 				obj.text = (string)e.Attribute("text");
 				com.children.Add(obj);

@@ -242,6 +242,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+		public static string persistentDataPath => System.AppContext.BaseDirectory;
 	}
 
 	// Missing art: every resource is a blank placeholder named by its path.

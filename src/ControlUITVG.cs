@@ -1,0 +1,4 @@
+public class ControlUITVG
+{
+	public static bool iscyber = false;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class Util
+{
+	public static bool IsPlatformWindows ()
+	{
+		return Application.platform == RuntimePlatform.WindowsEditor;
+	}
+}
