@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using FairyGUI;
 using GSDKUnityLib;
@@ -92,6 +93,7 @@ public class GSDKpayTests
 	public void PaidPurchasesInHandleModeGiveTheirRewardsCountAndSave ()
 	{
 		GameManager.GetInstance().gamenettype = GameNetType.HANDLE;
+		File.Delete(GameManager.savepath);
 		pay.CallPay(1, null);
 		Assert.Equal(0, savedata.diamond);
 		GSDK.Instance.paySucceeds = true;
