@@ -36,9 +36,9 @@ public class UseSkillPanel : GPanelBase
 				gcom.GetChild("group1").visible = true;
 				gcom.GetChild("name1").text=skillname;
 				GGraph fx = gcom.GetChild("fx").asGraph;
-				GameObject failwindow = GameObject.Instantiate(Resources.Load("hylm/fx/useskill")) as GameObject;
-				GoWrapper gw1 = new GoWrapper(failwindow);
-				fx.SetNativeObject(gw1);
+				GameObject effect = GameObject.Instantiate(Resources.Load("hylm/fx/useskill")) as GameObject;
+				GoWrapper wrapper = new GoWrapper(effect);
+				fx.SetNativeObject(wrapper);
 			}
 			else
 			{
@@ -48,10 +48,10 @@ public class UseSkillPanel : GPanelBase
 				gcom.GetChild("group1").visible = false;
 				gcom.GetChild("name2").text=skillname;
 				GGraph fx = gcom.GetChild("fx").asGraph;
-				GameObject failwindow = GameObject.Instantiate(Resources.Load("hylm/fx/useskill2")) as GameObject;
-				GoWrapper gw1 = new GoWrapper(failwindow);
-				fx.SetNativeObject(gw1);
-				gw1.SetPosition(1100, 317f, 0);
+				GameObject effect = GameObject.Instantiate(Resources.Load("hylm/fx/useskill2")) as GameObject;
+				GoWrapper wrapper = new GoWrapper(effect);
+				fx.SetNativeObject(wrapper);
+				wrapper.SetPosition(1100, 317f, 0);
 			}
 			gcom.visible = true;
 		}
