@@ -47,7 +47,7 @@ public class CustomSkill : MonoBehaviour
 	public void Attack ()
 	{
 		for (int i = 0; i < targetlist.Count; i++) {						
-			if (targetlist [i].attribute.hp > 0 && targetlist [i].attribute.hp > 0) {
+			if (targetlist [i].attribute.hp > 0) {
 				losehpReturn ret = targetlist [i].LoseHp (att, Random.Range (0, 100) < crital, critaldmgper, finaldmgper, hitfix, ispoison);
 				attacker.attribute.dps += ret.realdmg;
 			}
