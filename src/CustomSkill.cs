@@ -24,10 +24,10 @@ public class CustomSkill : MonoBehaviour
 		Destroy(gameObject);
 	}
 
-	public void Attack (BattleColumn colum)
+	public void Attack (BattleColumn column)
 	{
 		for (int i = 0; i < targetlist.Count; i++) {
-			if (targetlist [i].positionC == colum && targetlist [i].attribute.hp > 0) {
+			if (targetlist [i].positionC == column && targetlist [i].attribute.hp > 0) {
 				losehpReturn ret = targetlist [i].LoseHp (att, Random.Range (0, 100) < crital, critaldmgper, finaldmgper, hitfix, ispoison);
 				attacker.attribute.dps += ret.realdmg;
 			}

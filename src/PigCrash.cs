@@ -58,7 +58,7 @@ public class PigCrash : CustomSkill
 			targetX = -10;
 			break;
 		}
-		BattleColumn colum = BattleColumn.FRONT;
+		BattleColumn column = BattleColumn.FRONT;
 
 		while (true)
 		{
@@ -81,59 +81,59 @@ public class PigCrash : CustomSkill
 				list[i].position += dir * Time.deltaTime * speed;
 			}
 			yield return new WaitForFixedUpdate();
-			switch (colum)
+			switch (column)
 			{
 				case BattleColumn.FRONT://first swing
 				{
-				bool add=false;
+				bool passed=false;
 				if(dir.x<0)
 				{
-					add=list[0].position.x<standposlist[0].x;
+					passed=list[0].position.x<standposlist[0].x;
 				}
 				else
 				{
-					add=list[0].position.x>standposlist[0].x;
+					passed=list[0].position.x>standposlist[0].x;
 				}
-				if (add)
+				if (passed)
 				{
-						Attack(colum);
-						colum = BattleColumn.MIDDLE;
+						Attack(column);
+						column = BattleColumn.MIDDLE;
 				}
 					break;
 				}
 				case BattleColumn.MIDDLE://second swing
 				{
-				bool add=false;
+				bool passed=false;
 				if(dir.x<0)
 				{
-					add=list[0].position.x<standposlist[3].x;
+					passed=list[0].position.x<standposlist[3].x;
 				}
 				else
 				{
-					add=list[0].position.x>standposlist[3].x;
+					passed=list[0].position.x>standposlist[3].x;
 				}
-				if (add)
+				if (passed)
 				{
-						Attack(colum);
-						colum = BattleColumn.BACK;
+						Attack(column);
+						column = BattleColumn.BACK;
 				}
 					break;
 				}
 				case BattleColumn.BACK://third swing
 				{
-				bool add=false;
+				bool passed=false;
 				if(dir.x<0)
 				{
-					add=list[0].position.x<standposlist[6].x;
+					passed=list[0].position.x<standposlist[6].x;
 				}
 				else
 				{
-					add=list[0].position.x>standposlist[6].x;
+					passed=list[0].position.x>standposlist[6].x;
 				}
-				if (add)
+				if (passed)
 				{
-						Attack(colum);
-						colum = BattleColumn.NONE;
+						Attack(column);
+						column = BattleColumn.NONE;
 				}
 					break;
 				}
