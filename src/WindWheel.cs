@@ -19,7 +19,7 @@ public class WindWheel : CustomSkill
 	IEnumerator Crash ()
 	{
 		int[] poslist = new int[]{2, 3, 5, 6, 9, 8, 7, 4, 1};
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < poslist.Length; i++)
 		{
 			for (int j = 0; j < 2; j++)
 			{
